@@ -72,9 +72,7 @@ namespace APSCommonUtils
                 LoadMapping();
             }
 
-            // The indexer throws for an unknown version rather than returning null, so
-            // ZERO_CHIP_ID is returned only for an entry stored as null.
-            return _mappingCollection[platformVersion] == null ? ZERO_CHIP_ID : _mappingCollection[platformVersion].FlashId;
+            return !_mappingCollection.Contains(platformVersion) ? ZERO_CHIP_ID : _mappingCollection[platformVersion].FlashId;
             }
 
         /// <summary>
