@@ -85,9 +85,11 @@ namespace APSCommonUtils
             {
                 var filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + FLASH_CHIPS_MAPPING_FILE;
 
-                var fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                var serializer = new XmlSerializer(typeof(MappingCollection));
-                _mappingCollection = (MappingCollection)serializer.Deserialize(fs);
+                using (var fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                {
+                    var serializer = new XmlSerializer(typeof(MappingCollection));
+                    _mappingCollection = (MappingCollection)serializer.Deserialize(fs);
+                }
             }
             catch (Exception ex)
             {
