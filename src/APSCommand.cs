@@ -101,9 +101,9 @@ namespace APSCommonUtils
         {
         }
 
-        public static SPICommand CreateCommand(string apsId, APSCommandType commandType, SPIOptions spiOptions, string fileName, SpiUtils.FlashChip falshChip, byte[] buffer, uint[] args)
+        public static SPICommand CreateCommand(string apsId, APSCommandType commandType, SPIOptions spiOptions, string fileName, SpiUtils.FlashChip flashChip, byte[] buffer, uint[] args)
         {
-            return new SPICommand { APSId = apsId, CommandType = commandType, SpiOp = spiOptions, FileName = fileName, FlashChip = falshChip, Buffer = buffer, Args = args };
+            return new SPICommand { APSId = apsId, CommandType = commandType, SpiOp = spiOptions, FileName = fileName, FlashChip = flashChip, Buffer = buffer, Args = args };
         }
 
     }
