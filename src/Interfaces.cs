@@ -81,8 +81,7 @@ namespace APSCommonUtils
             /// </summary>
             public CHIP_INFO GetChip(ChipType type)
             {
-                CHIP_INFO retChip = ChipList.Find(delegate(CHIP_INFO chip1) { return (chip1.Type == type); });
-                return retChip;
+                return ChipList.Find(delegate(CHIP_INFO chip) { return (chip.Type == type); });
             }
 
             public bool ContainsSerialNumber(string serialNumber)
