@@ -66,14 +66,14 @@ namespace APSCommonUtils
         /// call.
         /// </summary>
         public static UInt32 GetFlashId(string platformVersion)
-            {
+        {
             if (_mappingCollection.Count == 0)
             {
                 LoadMapping();
             }
 
             return !_mappingCollection.Contains(platformVersion) ? ZERO_CHIP_ID : _mappingCollection[platformVersion].FlashId;
-            }
+        }
 
         /// <summary>
         /// Any read or parse failure is rethrown as ArgumentNullException with the original as
