@@ -10,7 +10,7 @@ namespace APSCommonUtils
     [Serializable]
     public class NullReporter : IReporter
     {
-        #region Ireporter Implementation
+        #region IReporter Implementation
 
         public void LogMessage(string message, System.ConsoleColor color, MessageSeverity.Severity messageSeverity, bool printTime)
         {
